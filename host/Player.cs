@@ -36,7 +36,7 @@ public static class Player
 	{
 		foreach( UISprite sprite in UI.instance.visibleSprites( ) )
 		{
-			string line = string.Format( CultureInfo.InvariantCulture, "  {0} at {1:0},{2:0} size {3:0}x{4:0}", sprite.image, sprite.position.x, -sprite.position.y, sprite.width, sprite.height );
+			string line = string.Format( CultureInfo.InvariantCulture, "  {0} at {1},{2} size {3:0}x{4:0}", sprite.image, (int)Math.Round( sprite.position.x ), (int)Math.Round( -sprite.position.y ), sprite.width, sprite.height );
 			if( sprite is UISlider )
 				line += string.Format( CultureInfo.InvariantCulture, " value {0:0.##}", ((UISlider)sprite).value );
 			Console.WriteLine( line );
