@@ -1,5 +1,4 @@
 // Stands in for the game engine: its value types and enumerations, only the members that the game calls.
-using System;
 using System.Globalization;
 
 namespace UnityEngine
