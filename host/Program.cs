@@ -45,7 +45,7 @@ public static class Program
 		while( !Application.hasQuit && (line = Console.ReadLine( )) != null )
 		{
 			string[] words = line.Split( ' ', StringSplitOptions.RemoveEmptyEntries );
-			if( words.Length == 0 || words[0].StartsWith( "#" ) )
+			if( words.Length == 0 )
 				continue;
 			Console.WriteLine( "> " + line );
 			try

@@ -10,7 +10,7 @@ namespace UnityEngine
 	{
 		public static int frameCount { get; internal set; }
 		public static float time { get { return (float)(frameCount * (double)Engine.frameStep); } }
-		public static float deltaTime { get { return frameCount > 0 ? Engine.frameStep : 0; } }
+		public static float deltaTime { get { return Engine.frameStep; } }
 	}
 	
 	/// <summary>
