@@ -313,7 +313,8 @@ public class DiscoSimon_Cntrl : SYMEDOR_MonoBehavior {
 	// Game State Start
 	private void setGameState(GameState state) {
 		// Only the states listed here are remembered. Leaving FadeIn or HowToPlay keeps the older
-		// value. btnResume_onClick relies on this to tell a paused Lose from any other pause.
+		// value. btnResume_onClick relies on this to tell a paused Lose or Continue from any other
+		// pause.
 		switch (m_State) {
 			case GameState.Lose:
 				m_PreviousState = GameState.Lose;
@@ -773,10 +774,10 @@ public class DiscoSimon_Cntrl : SYMEDOR_MonoBehavior {
 	private void btnResume_onClick(UIClickButton Sender) {
 		m_mnuLayout.hidden = true;
         m_MenuFade.active = false;
-		// Pausing on the Lose screen returns there with the timer at 4. This is past Lose's 2 s
-		// wait, so the game-over layout opens on the next frame.
-		if (m_PreviousState == GameState.Lose) {
-			setGameState(GameState.Lose);
+		// Pausing on the Lose screen or in the Continue wait returns there with the timer at 4. This
+		// is past both waits, so the game-over layout opens, or the life is spent, on the next frame.
+		if (m_PreviousState == GameState.Lose || m_PreviousState == GameState.Continue) {
+			setGameState(m_PreviousState);
 			m_GameStateTimer = 4;
 		}
 		else {
@@ -812,6 +813,10 @@ public class DiscoSimon_Cntrl : SYMEDOR_MonoBehavior {
 		showGameMenu();
 	}
 	private void btnHint_onClick(UIClickButton Sender) {
+		// Outside PlayerInput the index may be past the list's end or on a demo step.
+		if (m_State != GameState.PlayerInput) {
+			return;
+		}
 		m_Hints --;
 		showHintCount();
 		// m_DanceIndex is the next move the player owes, so the hint lights exactly that

@@ -427,8 +427,8 @@ public class MainMenu_Cntrl : MonoBehaviour {
 	IEnumerator pulseOptionButton(UIStaticImage image)
 	{
 		var oldscale = image.scale;
-		// Only x is scaled by m_Scale, while y and z are 1.
-		var newscale = new Vector3 (m_Scale * 0.95f, 1, 1);
+		// Only x shrinks, to 95%, while y keeps m_Scale.
+		var newscale = new Vector3 (m_Scale * 0.95f, m_Scale, 1);
 		while(true)
 		{
 			var ani = image.scaleFromTo(0.7f, oldscale, newscale, Easing.Elastic.easeInOut);

@@ -18,9 +18,11 @@ public class Mobile_Utils
     {
 		if( UnityEngine.Application.platform == RuntimePlatform.Android )
 		{
-            AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-            jo.Call("showAds");
+            using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+            using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+            {
+                jo.Call("showAds");
+            }
         }
 	}
 	
@@ -28,9 +30,11 @@ public class Mobile_Utils
     {
 		if( UnityEngine.Application.platform == RuntimePlatform.Android )
 		{
-            AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-            jo.Call("hideAds");
+            using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+            using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+            {
+                jo.Call("hideAds");
+            }
         }
 	}
 	

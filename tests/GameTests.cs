@@ -35,6 +35,12 @@ public class GameTests : GameTest
 		Assert.Equal( demo, watchDemo( ) );
 		Assert.Equal( "02", number( "life.png" ) );
 		Assert.Equal( "2", saved( "Continue" ) );
+		
+		tap( wrong( demo[0] ) );
+		Player.key( KeyCode.Escape );
+		tap( "o_resume.png" );
+		Assert.Equal( demo, watchDemo( ) );
+		Assert.Equal( "01", number( "life.png" ) );
 	}
 	
 	[Fact]
@@ -101,7 +107,11 @@ public class GameTests : GameTest
 	public void AHintLightsTheNextMoveAndCountsDownToTheGreyedImage( )
 	{
 		List<string> demo = toGame( );
+		repeat( demo );
+		tap( "hinton.png" );
 		Assert.True( shows( "x1.png" ) );
+		
+		demo = watchDemo( );
 		tap( "hinton.png" );
 		
 		Assert.True( shows( demo[0].Replace( "_down", "_hover" ) ) );

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -17,6 +18,11 @@ public class MenuTests : GameTest
 		Assert.Equal( "042", number( "score.png" ) );
 		Assert.True( Scenes.music.mute );
 		Assert.True( UI.instance.isMute( ) );
+		
+		UISprite logo = all( "logo.png" ).Single( );
+		float height = logo.scale.y;
+		Player.wait( 0.35f );
+		Assert.Equal( height, logo.scale.y );
 	}
 	
 	[Fact]

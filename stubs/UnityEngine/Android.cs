@@ -4,8 +4,13 @@ using System;
 
 namespace UnityEngine
 {
-	public class AndroidJavaObject
+	public class AndroidJavaObject : IDisposable
 	{
+		// No native reference is held here, so there is nothing to release.
+		public void Dispose( )
+		{
+		}
+		
 		public void Call( string methodName, params object[] args )
 		{
 			Console.WriteLine( "activity " + methodName );
