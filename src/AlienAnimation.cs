@@ -15,9 +15,9 @@ public class AlienAnimation
 	
 	public AlienAnimation()
 	{
-		Alien_Main = (GameObject)GameObject.Find( "Alien_Main" );
-		Alien_Backup_1 = (GameObject)GameObject.Find( "Alien_Backup_1" );
-		Alien_Backup_2 = (GameObject)GameObject.Find( "Alien_Backup_2" );
+		Alien_Main = GameObject.Find( "Alien_Main" );
+		Alien_Backup_1 = GameObject.Find( "Alien_Backup_1" );
+		Alien_Backup_2 = GameObject.Find( "Alien_Backup_2" );
 		
 	}
 	

@@ -446,11 +446,11 @@ public class DiscoSimon_Cntrl : SYMEDOR_MonoBehavior {
 		m_imgWin.hidden = true;
 		
 		m_imgPlusOne = UIStaticImage.create("plusone.png");
-		((IPositionable)m_imgPlusOne).positionFromCenter(-0.25f, 0f);
+		m_imgPlusOne.positionFromCenter(-0.25f, 0f);
 		m_imgPlusOne.hidden = true;
 		
 		m_imgMinusOne = UIStaticImage.create("minusone.png");
-		((IPositionable)m_imgMinusOne).positionFromCenter(-0.25f, 0f);
+		m_imgMinusOne.positionFromCenter(-0.25f, 0f);
 		m_imgMinusOne.hidden = true;
 
 		m_imgPlus10 = UIStaticImage.create("plus10.png");
@@ -481,7 +481,7 @@ public class DiscoSimon_Cntrl : SYMEDOR_MonoBehavior {
 		
 		m_HelpLayout = new UIVerticalLayout(20);
 		m_HelpLayout.addChild(Help1,Help2);
-		((IPositionable)m_HelpLayout).positionFromCenter(0.25f, 0f);
+		m_HelpLayout.positionFromCenter(0.25f, 0f);
 		Help1.positionHorizontalCenter();
 		Help2.positionHorizontalCenter();
 
@@ -673,7 +673,7 @@ public class DiscoSimon_Cntrl : SYMEDOR_MonoBehavior {
 		
 		m_TryAgainLayout = new UIVerticalLayout(50);
 		m_TryAgainLayout.addChild(btnExtraLives,btnGameOver);
-		((IPositionable)m_TryAgainLayout).positionFromCenter(-0.25f, 0f);
+		m_TryAgainLayout.positionFromCenter(-0.25f, 0f);
 		m_TryAgainLayout.hidden = true;
 		
 		btnGameOver.positionHorizontalCenter();

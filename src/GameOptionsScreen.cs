@@ -31,7 +31,7 @@ public class GameOptionsScreen
 
 		public GameOptionsScreen( AudioSource audio, AudioClip clip)
 		{
-			m_MenuFade = (GameObject)GameObject.Find( "menuFade" );
+			m_MenuFade = GameObject.Find( "menuFade" );
 			// The fade object is looked up by name and must exist in the scene.
 			m_MenuFade.active = false;
 		

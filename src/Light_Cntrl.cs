@@ -28,10 +28,10 @@ public class Light_Cntrl
 	
 	public Light_Cntrl ( ref UIStaticImage heart, ref UIStaticImage star, ref UIStaticImage note, ref UIStaticImage triangle )
 	{
-		Light_Blue = (GameObject)GameObject.Find( "light_blue" );
-		Light_Green = (GameObject)GameObject.Find( "light_green" );
-		Light_Red = (GameObject)GameObject.Find( "light_red" );
-		Light_Yellow = (GameObject)GameObject.Find( "light_yellow" );
+		Light_Blue = GameObject.Find( "light_blue" );
+		Light_Green = GameObject.Find( "light_green" );
+		Light_Red = GameObject.Find( "light_red" );
+		Light_Yellow = GameObject.Find( "light_yellow" );
 	}
 	
 	public float lightsOutTime 
