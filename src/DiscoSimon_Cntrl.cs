@@ -416,10 +416,10 @@ public class DiscoSimon_Cntrl : SYMEDOR_MonoBehavior {
 	private void setupUIImages() {
 		// Screen.width / 4 is the centre of the left half. Subtracting 64 * scale moves the corner
 		// up and left from it. Example: width 1024 and scale 1.5 give 256 - 96 = 160.
-		int ScreenCenterX = Screen.width / 4;
-		int ScreenCenterY = Screen.height / 4;
-		int buttonOffsetX = ScreenCenterX - (int)(64*m_Scale);
-		int buttonOffsetY = ScreenCenterY - (int)(64*m_Scale);
+		int QuarterCenterX = Screen.width / 4;
+		int QuarterCenterY = Screen.height / 4;
+		int buttonOffsetX = QuarterCenterX - (int)(64*m_Scale);
+		int buttonOffsetY = QuarterCenterY - (int)(64*m_Scale);
 		
 		m_imgReady = UIStaticImage.create("ready.png");
 		m_imgReady.positionCenter();
@@ -509,10 +509,10 @@ public class DiscoSimon_Cntrl : SYMEDOR_MonoBehavior {
 		m_imgSkeleton.hidden = true;
 	}
 	private void setupUIButtons() {
-		int ScreenCenterX = Screen.width / 4;
-		int ScreenCenterY = Screen.height / 4;
-		int buttonOffsetX = ScreenCenterX - (int)(64*m_Scale);
-		int buttonOffsetY = ScreenCenterY - (int)(64*m_Scale);
+		int QuarterCenterX = Screen.width / 4;
+		int QuarterCenterY = Screen.height / 4;
+		int buttonOffsetX = QuarterCenterX - (int)(64*m_Scale);
+		int buttonOffsetY = QuarterCenterY - (int)(64*m_Scale);
 		
 		m_btnCat = UIGlowButton.create("cat_down.png", "cat_hover.png", "cat.png", buttonOffsetX, buttonOffsetY);
 		m_btnCat.highlightedTouchOffsets = new UIEdgeOffsets(30);

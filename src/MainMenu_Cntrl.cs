@@ -126,7 +126,7 @@ public class MainMenu_Cntrl : MonoBehaviour {
 		btnOptions.positionHorizontalCenter();						//center horizontally
 		btnQuit.positionHorizontalCenter();							//center horizontally
 		
-		StartCoroutine(pulseOptionButton(m_Logo));
+		StartCoroutine(pulseImage(m_Logo));
 		
 		// Share and shop exist only on these platforms. hideUI and showUI test the same condition,
 		// so all three checks must stay in step or those buttons are null.
@@ -424,7 +424,7 @@ public class MainMenu_Cntrl : MonoBehaviour {
 		PlayerPrefs.Save();
 	}
 	
-	IEnumerator pulseOptionButton(UIStaticImage image)
+	IEnumerator pulseImage(UIStaticImage image)
 	{
 		var oldscale = image.scale;
 		// Only x shrinks, to 95%, while y keeps m_Scale.
