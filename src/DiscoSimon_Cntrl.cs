@@ -73,7 +73,7 @@ public class DiscoSimon_Cntrl : SYMEDOR_MonoBehavior {
 	private UIClickButton		btnMenu						= null;
 	private UIClickButton 		btnHint						= null;
 	
-	// Sustem Vars
+	// System Vars
 	private int                 maxWidthOrHeightForSD       = 960;
 	private int                 maxWidthOrHeightForIPS      = 1536;
 	private float               m_Scale                     = 1.25f;
