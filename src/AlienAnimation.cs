@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 /// <summary>
 /// Drives the three dancers together; each must exist in the scene under its exact name or the
